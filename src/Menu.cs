@@ -1,0 +1,49 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class Menu : MonoBehaviour
+{
+    public GameObject optionPanel;
+    public Toggle muteMusic;
+    public Slider volume;
+
+    void Start()
+    {
+        // A missing "First" key reads as 0, so the first launch stores full volume before it is
+        // loaded.
+        if (PlayerPrefs.GetInt("First") == 0)
+        {
+            PlayerPrefs.SetFloat("Volume", 1);
+            PlayerPrefs.SetInt("First", 1);
+        }
+        volume.value = PlayerPrefs.GetFloat("Volume");
+        AudioListener.volume = volume.value;
+    }
+
+    void Update()
+    {
+        // Mute forces the slider to 0 each frame, and that 0 is saved as the stored volume.
+        if (muteMusic.isOn) volume.value = 0;
+        PlayerPrefs.SetFloat("Volume", volume.value);
+        AudioListener.volume = volume.value;
+    }
+
+    public void Exit()
+    {
+        WhiteSDK.ShowAds();
+        Application.Quit();
+    }
+
+    public void Play()
+    {
+        WhiteSDK.ShowAds();
+        SceneManager.LoadScene(2);
+    }
+
+    public void Option()
+    {
+        WhiteSDK.ShowAds();
+        optionPanel.SetActive(!optionPanel.activeInHierarchy);
+    }
+}
