@@ -18,9 +18,7 @@ public class LoadMenu : MonoBehaviour
     private void Start()
     {
         backImage = GetComponentInChildren<Image>();
-        // Only the strip style fills the bar; for the other styles nothing here raises fillAmount,
-        // so Blur never leaves its loop and the menu scene never loads.
-        if (loadType == LoadType.Strip) StartCoroutine(LoadRate());
+        StartCoroutine(LoadRate());
         StartCoroutine(Blur());
     }
 
@@ -48,7 +46,7 @@ public class LoadMenu : MonoBehaviour
     {
         yield return new WaitForSeconds(4f);
         // Fades alpha by 0.03 every 0.1 seconds, reaching zero in about 3.3 seconds, until the
-        // strip fill reaches 1.
+        // fill reaches 1.
         while (imageFill.fillAmount < 1)
         {
             if (loadType != LoadType.OnlyText)

@@ -27,9 +27,13 @@ public class Jobs
         Assert.Matches(@"FlurryAgent\$Builder.*\.build\(.*, my-flurry\)", output.ToString());
     }
 
-    [Fact]
-    public void LoadingScreenFadesAfterFourSecondsThenShowsAnAdAndOpensTheMenu()
+    [Theory]
+    [InlineData("Strip")]
+    [InlineData("OnlyText")]
+    [InlineData("Circle")]
+    public void LoadingScreenFadesAfterFourSecondsThenShowsAnAdAndOpensTheMenu(string style)
     {
+        Player.Launch(Scenes(style, "my-app", "my-flurry"));
         Wait(3.9f);
         Assert.Equal(1, load.text.color.a);
         Wait(0.5f);
