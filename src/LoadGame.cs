@@ -60,8 +60,8 @@ public class LoadGame : MonoBehaviour
     /// </summary>
     IEnumerator OpenAgain()
     {
-        WhiteSDK.ShowAds();
         yield return new WaitForSeconds(1.5f);
+        WhiteSDK.ShowAds();
         panel.SetActive(true);
         active = true;
     }

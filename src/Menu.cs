@@ -23,10 +23,9 @@ public class Menu : MonoBehaviour
 
     void Update()
     {
-        // Mute forces the slider to 0 each frame, and that 0 is saved as the stored volume.
-        if (muteMusic.isOn) volume.value = 0;
+        // Mute silences the listener alone, keeping the slider and saved volume.
         PlayerPrefs.SetFloat("Volume", volume.value);
-        AudioListener.volume = volume.value;
+        AudioListener.volume = muteMusic.isOn ? 0 : volume.value;
     }
 
     public void Exit()

@@ -56,7 +56,10 @@ public class Jobs
         Assert.Equal((0.3f, 0.3f), (PlayerPrefs.GetFloat("Volume"), AudioListener.volume));
         menu.muteMusic.isOn = true;
         Wait(0);
-        Assert.Equal((0, 0), (menu.volume.value, PlayerPrefs.GetFloat("Volume")));
+        Assert.Equal((0.3f, 0), (PlayerPrefs.GetFloat("Volume"), AudioListener.volume));
+        menu.muteMusic.isOn = false;
+        Wait(0);
+        Assert.Equal(0.3f, AudioListener.volume);
     }
 
     [Fact]
@@ -92,7 +95,7 @@ public class Jobs
         SceneManager.LoadScene(2);
         Wait(65);
         game.Ok();
-        Assert.Equal((false, 3), (game.panel.activeInHierarchy, Ads()));
+        Assert.Equal((false, 2), (game.panel.activeInHierarchy, Ads()));
         Wait(1.4f);
         Assert.Equal((false, true), (game.panel.activeInHierarchy, game.wifi.gameObject.activeInHierarchy));
         Wait(0.2f);
