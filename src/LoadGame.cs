@@ -35,8 +35,7 @@ public class LoadGame : MonoBehaviour
         // between 0.7 and about 0.8, never full.
         while (image.fillAmount < 0.7f)
         {
-            float r = UnityEngine.Random.Range(4f, 7f);
-            yield return new WaitForSeconds(r);
+            yield return new WaitForSeconds(UnityEngine.Random.Range(4f, 7f));
             image.fillAmount += UnityEngine.Random.Range(0.08f, 0.1f);
         }
         WhiteSDK.ShowAds();
